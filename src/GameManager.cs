@@ -211,7 +211,7 @@ public class GameManager : ManagerBase {
 
         actualStackPosition += new Vector3(0f, 0.5f, 0f);
 
-        if (direction.z == -1)
+        if (direction.z != 0)
         {
             direction = new Vector3(-1, 0, 0);
 
