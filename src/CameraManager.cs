@@ -24,12 +24,12 @@ public class CameraManager : ManagerBase {
     }
 
     /// <summary>
-    /// The target is taken from the current position, not the old target, so a tap before the
-    /// camera arrives still adds only 0.5 from where it is now.
+    /// The target rises from the old target, not the current position, so a tap before the camera
+    /// arrives still keeps it one block height higher per block.
     /// </summary>
     public void moveUp()
     {
-        targetPos = transform.position + new Vector3(0, 0.5f, 0);
+        targetPos += new Vector3(0, 0.5f, 0);
     }
 
     void FixedUpdate()

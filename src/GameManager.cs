@@ -20,6 +20,7 @@ public class GameManager : ManagerBase {
 
     // for fading -------
     bool fadeBG;
+    float fadeT;
     float t;
     // ----
 
@@ -80,11 +81,13 @@ public class GameManager : ManagerBase {
     }
 
     /// <summary>
-    /// Clears the tower, resets speed and colours, places the base block and returns to startup.
+    /// Clears the tower, resets speed, the note chain and colours, places the base block and returns
+    /// to startup.
     /// </summary>
     public void resetGame()
     {
         speed = 8f;
+        pitch = 0;
 
         clearGameObjects();
 
@@ -263,7 +266,7 @@ public class GameManager : ManagerBase {
                 // The chain of perfect drops steps through the 8 notes, wrapping back to the first
                 // after the highest.
                 pitch = (pitch + 1) % 8;
-                // check for 8 consecutive ok and add some size
+                // check for 7 consecutive ok and add some size
                 if (pitch == 7)
                 {
                     actualStackElement.transform.localScale = new Vector3(actualStackElement.transform.localScale.x + 0.5f, actualStackElement.transform.localScale.y, actualStackElement.transform.localScale.z + 0.5f);
@@ -364,7 +367,7 @@ public class GameManager : ManagerBase {
                 soundManager.playScaleSound(pitchArray[pitch]);
                 pitch = (pitch + 1) % 8;
 
-                // check for 8 consecutive ok and add some size
+                // check for 7 consecutive ok and add some size
                 if (pitch == 7)
                 {
                     actualStackElement.transform.localScale = new Vector3(actualStackElement.transform.localScale.x + 0.5f, actualStackElement.transform.localScale.y, actualStackElement.transform.localScale.z + 0.5f);
@@ -466,12 +469,12 @@ public class GameManager : ManagerBase {
         // fading the color
         if (fadeBG)
         {
-            // Fades the background over about 5 seconds, since t rises by 0.2 per second.
-            if (t < 1)
+            // Fades the background over about 5 seconds, since fadeT rises by 0.2 per second.
+            if (fadeT < 1)
             {
-                t += Time.deltaTime * 0.2f;
+                fadeT += Time.deltaTime * 0.2f;
 
-                Color c = Color.Lerp(backColor, newBackColor, t);
+                Color c = Color.Lerp(backColor, newBackColor, fadeT);
 
                 setBackgroundColor(c, c * 0.6f);
             }
@@ -498,8 +501,8 @@ public class GameManager : ManagerBase {
 
                             scoreManager.clearScore();
                             t = 0;
-                            // t is shared by the background fade, fadeIn and zoomCamOut, so one of
-                            // them can interrupt another's timing.
+                            // t is shared by fadeIn and zoomCamOut, which never run at once; the
+                            // background fade keeps its own fadeT.
                             gameState = GameState.fadeIn;
                 break;
 
@@ -557,7 +560,7 @@ public class GameManager : ManagerBase {
                                         {
                                             newBackColor = colorManager.peekColor();
                                         }
-                                        t = 0;
+                                        fadeT = 0;
                                         fadeBG = true;
                                     }
                                 }

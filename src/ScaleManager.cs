@@ -36,6 +36,8 @@ public class ScaleManager : ManagerBase {
 
             else
             {
+                // The material read above is this object's own copy, which outlives the object.
+                Destroy(transform.GetComponent<Renderer>().material);
                 Destroy(gameObject);
             }
         }

@@ -140,6 +140,7 @@ public class GameTests
     public void PerfectDropsSnapGlowRaiseTheNoteAndTheSeventhWidensTheBlock()
     {
         Play();
+        float cameraY = Camera.main.transform.position.y;
         DropOff(0.2f);
 
         Assert.Equal("(0.00, 0.50, 0.00)", Program.Tower()[1].transform.position.ToString());
@@ -162,6 +163,8 @@ public class GameTests
 
         Program.Wait(0.6f);
         Assert.Null(Object.FindObjectOfType<ScaleManager>());
+        Program.Wait(1f);
+        Assert.Equal(cameraY + 3.5f, Camera.main.transform.position.y, 0.01f);
     }
 
     [Fact]
@@ -257,7 +260,14 @@ public class GameTests
 
         DropOff(0f);
         Program.Wait(1f);
-        Assert.NotEqual(background, game.backgroundMaterial.GetColor("_Color1"));
+        Color fading = game.backgroundMaterial.GetColor("_Color1");
+        Assert.NotEqual(background, fading);
+
+        DropOff(6f);
+        Frame();
+        Assert.Equal(fading.r, game.backgroundMaterial.GetColor("_Color1").r, 0.01f);
+        Program.Wait(0.9f);
+        Assert.Equal(GameManager.GameState.zoomCamOut, game.gameState);
     }
 
     [Fact]
