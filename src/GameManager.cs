@@ -160,7 +160,7 @@ public class GameManager : ManagerBase {
     {
         GameObject tempStackElement;
 
-        tempStackElement = ((GameObject)Instantiate(stackGO, new Vector3(0f, -0.25f, 0f), Quaternion.identity)) as GameObject;
+        tempStackElement = (GameObject)Instantiate(stackGO, new Vector3(0f, -0.25f, 0f), Quaternion.identity);
 
         tempStackElement.transform.localScale = new Vector3(5f, 1f, 5f);
 
@@ -174,7 +174,7 @@ public class GameManager : ManagerBase {
     {
         GameObject tempStackElement;
 
-        tempStackElement = ((GameObject)Instantiate(stackGO, actualStackPosition, Quaternion.identity)) as GameObject;
+        tempStackElement = (GameObject)Instantiate(stackGO, actualStackPosition, Quaternion.identity);
 
         // Each new block sits 0.5 above the last, which matches the camera's rise per block.
         actualStackPosition += new Vector3(0f, 0.5f, 0f);
@@ -210,7 +210,7 @@ public class GameManager : ManagerBase {
     {
         GameObject tempStackElement;
 
-        tempStackElement = ((GameObject)Instantiate(stackList[stackList.Count - 1], Vector3.zero, Quaternion.identity)) as GameObject;
+        tempStackElement = (GameObject)Instantiate(stackList[stackList.Count - 1], Vector3.zero, Quaternion.identity);
 
         actualStackPosition += new Vector3(0f, 0.5f, 0f);
 
@@ -258,7 +258,7 @@ public class GameManager : ManagerBase {
                 actualStackElement.transform.position = new Vector3(prevStackElement.transform.position.x, actualStackElement.transform.position.y, prevStackElement.transform.position.z);
 
 				// efecto visual, el big letter scale
-				tempScaleGO = ((GameObject)Instantiate(scaleGO, Vector3.zero, Quaternion.identity)) as GameObject;
+				tempScaleGO = (GameObject)Instantiate(scaleGO, Vector3.zero, Quaternion.identity);
 				tempScaleGO.GetComponent<ScaleManager>().setPos(actualStackElement.transform.position, actualStackElement.transform.localScale);
 
                 // play the sound efect        
@@ -290,8 +290,8 @@ public class GameManager : ManagerBase {
             // An empty or zero-width overlap means a miss, so the code falls through to game over.
             if (intersectionRangeMin < intersectionRangeMax)
             {
-                GameObject newStackElement = ((GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity)) as GameObject;
-                GameObject oldStackElement = ((GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity)) as GameObject;
+                GameObject newStackElement = (GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity);
+                GameObject oldStackElement = (GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity);
 
                 Vector3 newScale = actualStackElement.transform.localScale;
                 newScale.z = intersectionRangeMax - intersectionRangeMin;
@@ -360,7 +360,7 @@ public class GameManager : ManagerBase {
                 actualStackElement.transform.position = new Vector3(prevStackElement.transform.position.x, actualStackElement.transform.position.y, prevStackElement.transform.position.z);
 
                 // efecto visual, el big letter scale
-                tempScaleGO = ((GameObject)Instantiate(scaleGO, Vector3.zero, Quaternion.identity)) as GameObject;
+                tempScaleGO = (GameObject)Instantiate(scaleGO, Vector3.zero, Quaternion.identity);
                 tempScaleGO.GetComponent<ScaleManager>().setPos(actualStackElement.transform.position, actualStackElement.transform.localScale);
 
                 // play the sound efect        
@@ -390,8 +390,8 @@ public class GameManager : ManagerBase {
 
             if (intersectionRangeMin < intersectionRangeMax)
             {
-                GameObject newStackElement = ((GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity)) as GameObject;
-                GameObject oldStackElement = ((GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity)) as GameObject;
+                GameObject newStackElement = (GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity);
+                GameObject oldStackElement = (GameObject)Instantiate(stackGO, Vector3.zero, Quaternion.identity);
 
                 Vector3 newScale = actualStackElement.transform.localScale;
                 newScale.x = intersectionRangeMax - intersectionRangeMin;
