@@ -265,7 +265,7 @@ public class GameManager : ManagerBase {
                 soundManager.playScaleSound(pitchArray[pitch]);
                 // The chain of perfect drops steps through the 8 notes, wrapping back to the first
                 // after the highest.
-                pitch = (pitch + 1) % 8;
+                pitch = (pitch + 1) % pitchArray.Length;
                 // check for 7 consecutive ok and add some size
                 if (pitch == 7)
                 {
@@ -365,7 +365,7 @@ public class GameManager : ManagerBase {
 
                 // play the sound efect        
                 soundManager.playScaleSound(pitchArray[pitch]);
-                pitch = (pitch + 1) % 8;
+                pitch = (pitch + 1) % pitchArray.Length;
 
                 // check for 7 consecutive ok and add some size
                 if (pitch == 7)
