@@ -57,7 +57,7 @@ public class SoundManager : ManagerBase {
     public void playSound(AudioClip audioClip, float volume, float pitch)
     {
         // Stops whatever is playing first, so sounds from quick drops do not stack.
-        if (audioSource != null && audioSource != null)
+        if (audioSource != null)
         {
             audioSource.Stop();
         }
