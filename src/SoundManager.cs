@@ -12,12 +12,12 @@ public class SoundManager : ManagerBase {
 
     public AudioSource musicSource;
 
-    float twoPowered2;
+    float semitoneRatio;
 
 	public void Start () {
 	// This ratio is one equal-tempered semitone, so pitch n gives 2^(n/12); e.g. 12 doubles the
 	// frequency.
-	twoPowered2 = Mathf.Pow(2f, 1f / 12f);
+	semitoneRatio = Mathf.Pow(2f, 1f / 12f);
     // start the game music
 	PlayGameMusic();
 	}
@@ -48,9 +48,9 @@ public class SoundManager : ManagerBase {
     }
 
     // @Find here the pitch formula, interval * 12, https://en.wikipedia.org/wiki/Semitone
-    public void playScaleSound(float _pitch)
+    public void playScaleSound(float semitones)
     {
-       float pitch = Mathf.Pow(twoPowered2, _pitch);
+       float pitch = Mathf.Pow(semitoneRatio, semitones);
        playSound(scaleSound, 0.1f, pitch);
     }
 
