@@ -15,7 +15,7 @@ public class SoundManager : ManagerBase {
     float semitoneRatio;
 
 	public void Start () {
-	// This ratio is one equal-tempered semitone, so pitch n gives 2^(n/12); e.g. 12 doubles the
+	// This ratio is one equal-tempered semitone, so n semitones give 2^(n/12); e.g. 12 double the
 	// frequency.
 	semitoneRatio = Mathf.Pow(2f, 1f / 12f);
     // start the game music
